@@ -35,8 +35,9 @@ public class Component : Object
     public GameObject gameObject = null!;
     public Transform transform => gameObject.transform;
     public T? GetComponent<T>() => gameObject.components.OfType<T>().FirstOrDefault();
-    public T? GetComponentInChildren<T>(bool includeInactive) =>
-        GetComponent<T>() ?? transform.children.Select(c => c.GetComponentInChildren<T>(includeInactive)).FirstOrDefault(c => c != null);
+    public T? GetComponentInChildren<T>(bool includeInactive) => GetComponentsInChildren<T>().FirstOrDefault();
+    public List<T> GetComponentsInChildren<T>() =>
+        [.. gameObject.components.OfType<T>(), .. transform.children.SelectMany(c => c.GetComponentsInChildren<T>())];
 }
 
 public class Transform : Component
@@ -55,7 +56,7 @@ public class RectTransform : Transform
 
 public record struct Rect(float width, float height);
 public record struct Color(float r, float g, float b, float a);
-public record struct Vector2(float x, float y);
+public record struct Vector2(float x, float y) { public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y); }
 public class Sprite : Object;
 
 public static class Mathf

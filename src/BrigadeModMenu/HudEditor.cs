@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace BrigadeModMenu;
 
@@ -22,7 +23,8 @@ public static class HudEditor
     private static readonly List<HudElement> Elements = new();
     private static readonly HashSet<string> SpriteNames = new();
     private static readonly Dictionary<string, float[]> Measures = new();
-    private static RectTransform? _hudCopy;
+    private static RectTransform? _hudCopy, _preview;
+    private static HudElement? _open;
 
     public static void Register(HudElement element) => Elements.Add(element);
 
@@ -34,14 +36,26 @@ public static class HudEditor
 
     public static RectTransform? Recorded(string path) => _hudCopy?.Find(path) as RectTransform;
 
-    public static Sprite? Sprite(string name) => null;
+    public static Sprite? Sprite(string name) =>
+        _hudCopy?.GetComponentsInChildren<Image>().Find(i => SpriteNames.Contains(name) && i.sprite?.name == name)?.sprite;
 
     public static void Open(HudElement element)
     {
         if (Run.Hud == null || !Elements.Contains(element)) return;
         var area = new GameObject("HudEditor").transform;
         _hudCopy = UnityEngine.Object.Instantiate(Run.Hud.gameObject, area, false).transform;
-        var preview = element.Build(area);
-        if (preview != null) element.Place(preview);
+        _preview = (_open = element).Build(area);
+        Edit();
+    }
+
+    public static void Drag(Vector2 delta) => Edit(e => e.SetOffset(e.GetOffset() + delta));
+
+    public static void ResetElement() => Edit(e => e.Reset());
+
+    private static void Edit(Action<HudElement>? change = null)
+    {
+        if (_preview == null) return;
+        change?.Invoke(_open!);
+        _open!.Place(_preview);
     }
 }

@@ -12,9 +12,8 @@ public static class Menu
 
     public static Page AddPage(string id, string title)
     {
-        var page = new Page(id, title);
-        Pages.Add(page);
-        return page;
+        Pages.Add(new(id, title));
+        return Pages[^1];
     }
 
     public static void HideCategory(string identifier) => HiddenCategories.Add(identifier);

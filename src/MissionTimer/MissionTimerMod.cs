@@ -68,5 +68,5 @@ public class MissionTimerMod : MelonMod
     }
 
     internal static void PlaceLabel(TMP_Text label, RectTransform? area) =>
-        label.rectTransform.anchoredPosition = new(OffsetX.Value, OffsetY.Value);
+        label.rectTransform.anchoredPosition = new(OffsetX.Value, FollowPanels.Value && Run.WindowBottom < OffsetY.Value ? Run.WindowBottom.Value : OffsetY.Value);
 }
